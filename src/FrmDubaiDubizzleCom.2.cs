@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Sunny.UI;
+namespace Obsalin
+{
+	public partial class FrmDubaiDubizzleCom : FrmWithCallBack
+	{
+		private async void timerStart_Tick(object sender, EventArgs e)
+		{
+			int num = 0;
+			try
+			{
+				num = 1;
+				if (string.IsNullOrEmpty(SaveToList.Text))
+				{
+					ShowWarningDialog(BaseConfig<FormTexts>.Current.SelectListBeforeStart, false);
+				}
+				else
+				{
+					num = 2;
+					BtnProses.Enabled = false;
+					num = 3;
+					Session.Category = Category.Text;
+					Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+					Session.IsDebug = IsDebug.Checked;
+					Session.IsLoadImage = IsLoadImages.Checked;
+					num = 4;
+					Session.LastProcess = Module1.SERT("ⶖⶱⶤ\u2DB7ⶱⶖⶦ\u2DB7ⶤⶵⶠ", 1592667589);
+					AddLog(BaseConfig<FormTexts>.Current.Starting, Module1.SERT("넷널넘넑", 19313022), force: true);
+					((dynamic)FrmMenu).UpdateLastAccess(Account, Module1.SERT("ᒣ", 2051282067));
+					Log.ClearData();
+					Result.ClearData();
+					Session.Targets.Clear();
+					if (((Control)LimitResults).Text == Module1.SERT("깒", 638299746))
+					{
+						((Control)LimitResults).Text = Module1.SERT("儑儐", 1396003104);
+					}
+					Session.SearchKeyword = "";
+					Session.Category = ((Control)Category).Text;
+					Session.TargetLimit = Convert.ToInt32(((Control)LimitResults).Text);
+					Session.ListIds = TreeviewHelper.Descendants(SaveToList.Nodes).Where((TreeNode n) => n.Checked).Select((TreeNode n) => n.Name).ToList();
+					Session.ListIdsStr = TreeviewHelper.Descendants(SaveToList.Nodes).Where((TreeNode n) => n.Checked).Select((TreeNode n) => n.Text).ToList();
+					Session.IsDebug = IsDebug.Checked;
+					((Control)Category).Enabled = false;
+					((Control)LimitResults).Enabled = false;
+					((Control)SaveToList).Enabled = false;
+					((Control)BtnAddList).Enabled = false;
+					((Control)BtnRefreshList).Enabled = false;
+					((Control)BtnOtherOptions).Enabled = false;
+					((Control)BtnActions).Enabled = false;
+					((Control)Progres).Visible = false;
+					((Control)BtnExportToExcel).Visible = Result.Datas.Count > 0;
+					Session.Page = 1;
+					Session.ScrollKe = 1;
+					Session.IsProcessing = true;
+					Session.IsStopScroll = false;
+					((Control)BtnProses).Text = BaseConfig<FormTexts>.Current.Stop;
+					Session.JmlInsert = 0;
+					Session.JmlUpdate = 0;
+					Session.JmlIgnored = 0;
+					num = 5;
+					timerSaveSetting.Enabled = true;
+					timerSaveToDb.Enabled = true;
+					Session.LastUpdate = DateTime.Now;
+					SaveSession(false);
+					num = 6;
+					await Browser.InitDriver("");
+				}
+			}
+			catch (Exception ex)
+			{
+				AddLog(string.Format("Error timerStart_Tick # {0}: msg: {1}", num, ex.Message), Module1.SERT("梙梮梮梳梮", 835479772), force: true);
+			}
+		}
+	}
+}
