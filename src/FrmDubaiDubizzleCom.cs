@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -12,6 +13,36 @@ namespace Obsalin
 {
     public partial class FrmDubaiDubizzleCom : FrmWithCallBack
     {
+        public FrmDubaiDubizzleCom()
+        {
+            ToolId = 1;
+            ToolCode = "DubaiDubizzleCom";
+            InitializeComponent();
+            Session = LoadSession(Text);
+            foreach (var line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LeadLists.csv")))
+            {
+                var list = line.Split(new[] { ',' }, 2);
+                SaveToList.Nodes.Add(list[0], list[1]).Checked = Session.ListIds.Contains(list[0]);
+            }
+            Category.Text = Session.Category;
+            LimitResults.Text = Session.TargetLimit.ToString();
+            IsDebug.Checked = Session.IsDebug;
+            IsLoadImages.Checked = Session.IsLoadImage;
+        }
+
+        /// <summary>Undoes what timerStart_Tick locked and saves the session.</summary>
+        public void StopScrape()
+        {
+            timerSaveSetting.Enabled = false;
+            timerSaveToDb.Enabled = false;
+            Session.IsProcessing = false;
+            Category.Enabled = LimitResults.Enabled = SaveToList.Enabled = true;
+            BtnAddList.Enabled = BtnRefreshList.Enabled = BtnOtherOptions.Enabled = BtnActions.Enabled = BtnProses.Enabled = true;
+            BtnExportToExcel.Visible = Result.Datas.Count > 0;
+            BtnProses.Text = FormTexts.Current.Start;
+            SaveSession(true);
+        }
+
         private async Task GetList()
         {
             int step = 0;
