@@ -8,6 +8,7 @@ namespace Obsalin
 	{
 		private async void timerStart_Tick(object sender, EventArgs e)
 		{
+			timerStart.Enabled = false;
 			int num = 0;
 			try
 			{
@@ -27,9 +28,9 @@ namespace Obsalin
 					Session.IsLoadImage = IsLoadImages.Checked;
 					num = 4;
 					Session.LastProcess = Module1.SERT("ⶖⶱⶤ\u2DB7ⶱⶖⶦ\u2DB7ⶤⶵⶠ", 1592667589);
+					Log.ClearData();
 					AddLog(BaseConfig<FormTexts>.Current.Starting, Module1.SERT("넷널넘넑", 19313022), force: true);
 					((dynamic)FrmMenu).UpdateLastAccess(Account, Module1.SERT("ᒣ", 2051282067));
-					Log.ClearData();
 					Result.ClearData();
 					Session.Targets.Clear();
 					if (((Control)LimitResults).Text == Module1.SERT("깒", 638299746))

@@ -50,6 +50,9 @@ namespace Obsalin
             timerSaveSetting = new Timer { Interval = 60000 };
             timerSaveToDb = new Timer { Interval = 60000 };
 
+            timerStart.Tick += timerStart_Tick;
+            BtnProses.Click += BtnProses_Click;
+
             ClientSize = new Size(884, 566);
             Text = "Dubai Dubizzle";
             Controls.AddRange(new Control[] { LblSaveToList, SaveToList, BtnAddList, BtnRefreshList, LblCategory, Category, LblLimitResults, LimitResults, IsDebug, IsLoadImages, BtnProses, BtnOtherOptions, BtnActions, BtnExportToExcel, Progres, Result, Log });

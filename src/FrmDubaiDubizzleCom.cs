@@ -30,6 +30,12 @@ namespace Obsalin
             IsLoadImages.Checked = Session.IsLoadImage;
         }
 
+        private void BtnProses_Click(object sender, EventArgs e)
+        {
+            if (Session.IsProcessing) StopScrape();
+            else timerStart.Enabled = true;
+        }
+
         /// <summary>Undoes what timerStart_Tick locked and saves the session.</summary>
         public void StopScrape()
         {
@@ -41,6 +47,14 @@ namespace Obsalin
             BtnExportToExcel.Visible = Result.Datas.Count > 0;
             BtnProses.Text = FormTexts.Current.Start;
             SaveSession(true);
+        }
+
+        /// <summary>The browser's driver is ready: collect the listings, then end the run.</summary>
+        public override async Task CallBack()
+        {
+            BtnProses.Enabled = true;
+            await GetList();
+            StopScrape();
         }
 
         private async Task GetList()

@@ -79,5 +79,71 @@ namespace Obsalin.Tests
             Assert.Equal("Dubai Dubizzle leads", list.Text);
             Close(tool);
         }
+
+        [Fact]
+        public void StartRefusesWithoutAListOrWithABadLimit()
+        {
+            var tool = OpenTool();
+            var start = Field<Button>(tool, "BtnProses");
+            Field<TreeView>(tool, "SaveToList").Nodes[0].Checked = false;
+            string warning = null;
+            OnModal(dialog =>
+            {
+                warning = dialog.Controls.OfType<Label>().Single().Text;
+                dialog.Close();
+            });
+            start.PerformClick();
+            Pump(() => warning != null);
+            Pump(() => Application.OpenForms.Cast<Form>().All(f => !f.Modal));
+            Assert.Equal(FormTexts.Current.SelectListBeforeStart, warning);
+            Assert.True(start.Enabled && Field<Control>(tool, "Category").Enabled && Field<Control>(tool, "SaveToList").Enabled);
+            Assert.False(tool.Session.IsProcessing);
+
+            Field<TreeView>(tool, "SaveToList").Nodes[0].Checked = true;
+            Field<Control>(tool, "LimitResults").Text = "ten";
+            start.PerformClick();
+            var log = Field<ListGrid<Log>>(tool, "Log").Datas;
+            Pump(() => log.Any(l => l.Message.StartsWith("Error timerStart_Tick # 3")));
+            Assert.False(tool.Session.IsProcessing);
+            Assert.Null(tool.Driver);
+            Close(tool);
+        }
+
+        [Fact]
+        public void StartCollectsOnTheStartPageThenUnlocksAndSavesTheSession()
+        {
+            var page = Path.Combine(Path.GetTempPath(), "obsalin-listing.html");
+            File.WriteAllText(page, "<html><body><div><h2><a href='flat.html'>Flat</a></h2></div></body></html>");
+            App.StartPage = new Uri(page).AbsoluteUri;
+            File.Delete(SessionFile);
+            var tool = OpenTool();
+            var start = Field<Button>(tool, "BtnProses");
+            var category = Field<Control>(tool, "Category");
+            Field<TreeView>(tool, "SaveToList").Nodes[0].Checked = true;
+            category.Text = "property-for-rent";
+            Field<Control>(tool, "LimitResults").Text = "5";
+
+            start.PerformClick();
+            Pump(() => tool.Session.IsProcessing);
+            Assert.Equal(FormTexts.Current.Stop, start.Text);
+            Assert.False(category.Enabled);
+            Assert.Equal("property-for-rent", tool.Session.Category);
+            Assert.Equal(5, tool.Session.TargetLimit);
+            Assert.Equal(new[] { "1" }, tool.Session.ListIds);
+            Assert.Equal(new[] { "Dubai Dubizzle leads" }, tool.Session.ListIdsStr);
+            Assert.Contains(Field<ListGrid<Log>>(tool, "Log").Datas, l => l.Message == FormTexts.Current.Starting);
+            Assert.StartsWith(tool.Account + ":", Field<Label>(tool.FrmMenu, "LblLastAccess").Text);
+
+            Pump(() => tool.Driver != null && !tool.Session.IsProcessing, 90);
+            var html = Await(tool.Driver.XPathAsync("/html"))[0];
+            Assert.Equal(App.StartPage, Await(html.EvaluateFunctionAsync<string>("e => e.ownerDocument.URL")));
+            Assert.Equal(FormTexts.Current.Start, start.Text);
+            Assert.True(start.Enabled && category.Enabled);
+            var saved = JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(SessionFile));
+            Assert.False(saved.IsProcessing);
+            Assert.Equal(new[] { "Dubai Dubizzle leads" }, saved.ListIdsStr);
+            Close(tool);
+            Assert.ThrowsAny<Exception>(() => Await(tool.Driver.XPathAsync("/html")));
+        }
     }
 }
