@@ -52,6 +52,7 @@ namespace Obsalin
 
             timerStart.Tick += timerStart_Tick;
             BtnProses.Click += BtnProses_Click;
+            BtnOtherOptions.Click += BtnOtherOptions_Click;
 
             ClientSize = new Size(884, 566);
             Text = "Dubai Dubizzle";

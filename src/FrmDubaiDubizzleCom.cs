@@ -57,6 +57,15 @@ namespace Obsalin
             StopScrape();
         }
 
+        private void BtnOtherOptions_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmDubaiDubizzleComSetting(Session))
+            {
+                frm.ShowDialog(this);
+            }
+            SaveSession(false);
+        }
+
         private async Task GetList()
         {
             int step = 0;

@@ -145,5 +145,47 @@ namespace Obsalin.Tests
             Close(tool);
             Assert.ThrowsAny<Exception>(() => Await(tool.Driver.XPathAsync("/html")));
         }
+
+        [Fact]
+        public void OptionsShowKeepAndResetTheSettings()
+        {
+            File.Delete(SessionFile);
+            var tool = OpenTool();
+            tool.Session.Settings.Username = "alice";
+            string shownUsername = null;
+            OnModal(dialog =>
+            {
+                shownUsername = Field<Control>(dialog, "Username").Text;
+                Field<Control>(dialog, "Username").Text = "bob";
+                Field<Control>(dialog, "Password").Text = "s3cret";
+                Field<Control>(dialog, "IntervalListMin").Text = "0";
+                Field<Button>(dialog, "btnOK").PerformClick();
+            });
+            Field<Button>(tool, "BtnOtherOptions").PerformClick();
+            Assert.Equal("alice", shownUsername);
+            Assert.Equal(1, tool.Session.Settings.IntervalListMin);
+            Assert.NotEqual("s3cret", tool.Session.Settings.Password);
+            Close(tool);
+
+            tool = OpenTool();
+            Assert.Equal("bob", tool.Session.Settings.Username);
+            string shownPassword = null, resetUsername = null, resetFormat = null, preview = null;
+            OnModal(dialog =>
+            {
+                shownPassword = Field<Control>(dialog, "Password").Text;
+                Field<Button>(dialog, "BtnReset").PerformClick();
+                resetUsername = Field<Control>(dialog, "Username").Text;
+                resetFormat = Field<ComboBox>(dialog, "PhoneFormat").Text;
+                Field<Control>(dialog, "FilterPhoneInitial").Text = "50,5-5";
+                preview = Field<Label>(dialog, "FilterPhoneInitialInfo").Text;
+                Field<Button>(dialog, "btnCancel").PerformClick();
+            });
+            Field<Button>(tool, "BtnOtherOptions").PerformClick();
+            Assert.Equal("s3cret", shownPassword);
+            Assert.Equal(new AppSettings().Username, resetUsername);
+            Assert.Equal(new AppSettings().PhoneFormat, resetFormat);
+            Assert.StartsWith("+97150XXXXXXXX，+97155XXXXXXXX", preview);
+            Close(tool);
+        }
     }
 }
