@@ -63,7 +63,7 @@ namespace Obsalin
 					num = 5;
 					timerSaveSetting.Enabled = true;
 					timerSaveToDb.Enabled = true;
-					Session.LastUpdate = DateTime.Now;
+					Session.LastUpdate = DateTime.UtcNow;
 					SaveSession(false);
 					num = 6;
 					await Browser.InitDriver("");
@@ -72,6 +72,7 @@ namespace Obsalin
 			catch (Exception ex)
 			{
 				AddLog(string.Format("Error timerStart_Tick # {0}: msg: {1}", num, ex.Message), Module1.SERT("梙梮梮梳梮", 835479772), force: true);
+				BtnProses.Enabled = true;
 			}
 		}
 	}

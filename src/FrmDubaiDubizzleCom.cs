@@ -121,6 +121,7 @@ namespace Obsalin
                     {
                         AddLog("NO MORE PAGE!", Module1.SERT("Ⴆႁႉႀ", 969478383), true);
                         StopScrape();
+                        return;
                     }
                     step = 4;
 
@@ -128,6 +129,7 @@ namespace Obsalin
                     {
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
+                            lead = new DataList();
                             await ele.EvaluateFunctionAsync(Module1.SERT("", 888249161));
                             step = 5;
 

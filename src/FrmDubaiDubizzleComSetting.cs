@@ -114,7 +114,8 @@ namespace Obsalin
                 Session.Settings.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Settings.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Settings.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
+                DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {

@@ -24,7 +24,7 @@ namespace Sunny.UI
 
     public class UIEditForm : UIForm
     {
-        protected Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
+        protected Button btnOK = new Button { Text = "OK" };
         protected Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
 
         public UIEditForm()

@@ -104,6 +104,7 @@ namespace Obsalin.Tests
             start.PerformClick();
             var log = Field<ListGrid<Log>>(tool, "Log").Datas;
             Pump(() => log.Any(l => l.Message.StartsWith("Error timerStart_Tick # 3")));
+            Assert.True(start.Enabled);
             Assert.False(tool.Session.IsProcessing);
             Assert.Null(tool.Driver);
             Close(tool);
