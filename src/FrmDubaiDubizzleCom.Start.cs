@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Sunny.UI;
 namespace Obsalin
 {
 	public partial class FrmDubaiDubizzleCom : FrmWithCallBack
@@ -15,7 +14,7 @@ namespace Obsalin
 				num = 1;
 				if (string.IsNullOrEmpty(SaveToList.Text))
 				{
-					ShowWarningDialog(BaseConfig<FormTexts>.Current.SelectListBeforeStart, false);
+					ShowWarningDialog(FormTexts.Current.SelectListBeforeStart, false);
 				}
 				else
 				{
@@ -29,34 +28,34 @@ namespace Obsalin
 					num = 4;
 					Session.LastProcess = Module1.SERT("ⶖⶱⶤ\u2DB7ⶱⶖⶦ\u2DB7ⶤⶵⶠ", 1592667589);
 					Log.ClearData();
-					AddLog(BaseConfig<FormTexts>.Current.Starting, Module1.SERT("넷널넘넑", 19313022), force: true);
+					AddLog(FormTexts.Current.Starting, Module1.SERT("넷널넘넑", 19313022), force: true);
 					((dynamic)FrmMenu).UpdateLastAccess(Account, Module1.SERT("ᒣ", 2051282067));
 					Result.ClearData();
 					Session.Targets.Clear();
-					if (((Control)LimitResults).Text == Module1.SERT("깒", 638299746))
+					if (LimitResults.Text == Module1.SERT("깒", 638299746))
 					{
-						((Control)LimitResults).Text = Module1.SERT("儑儐", 1396003104);
+						LimitResults.Text = Module1.SERT("儑儐", 1396003104);
 					}
 					Session.SearchKeyword = "";
-					Session.Category = ((Control)Category).Text;
-					Session.TargetLimit = Convert.ToInt32(((Control)LimitResults).Text);
+					Session.Category = Category.Text;
+					Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
 					Session.ListIds = TreeviewHelper.Descendants(SaveToList.Nodes).Where((TreeNode n) => n.Checked).Select((TreeNode n) => n.Name).ToList();
 					Session.ListIdsStr = TreeviewHelper.Descendants(SaveToList.Nodes).Where((TreeNode n) => n.Checked).Select((TreeNode n) => n.Text).ToList();
 					Session.IsDebug = IsDebug.Checked;
-					((Control)Category).Enabled = false;
-					((Control)LimitResults).Enabled = false;
-					((Control)SaveToList).Enabled = false;
-					((Control)BtnAddList).Enabled = false;
-					((Control)BtnRefreshList).Enabled = false;
-					((Control)BtnOtherOptions).Enabled = false;
-					((Control)BtnActions).Enabled = false;
-					((Control)Progres).Visible = false;
-					((Control)BtnExportToExcel).Visible = Result.Datas.Count > 0;
+					Category.Enabled = false;
+					LimitResults.Enabled = false;
+					SaveToList.Enabled = false;
+					BtnAddList.Enabled = false;
+					BtnRefreshList.Enabled = false;
+					BtnOtherOptions.Enabled = false;
+					BtnActions.Enabled = false;
+					Progres.Visible = false;
+					BtnExportToExcel.Visible = Result.Datas.Count > 0;
 					Session.Page = 1;
 					Session.ScrollKe = 1;
 					Session.IsProcessing = true;
 					Session.IsStopScroll = false;
-					((Control)BtnProses).Text = BaseConfig<FormTexts>.Current.Stop;
+					BtnProses.Text = FormTexts.Current.Stop;
 					Session.JmlInsert = 0;
 					Session.JmlUpdate = 0;
 					Session.JmlIgnored = 0;

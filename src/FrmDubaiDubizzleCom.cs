@@ -208,7 +208,7 @@ namespace Obsalin
                                             continue;
                                         }
 
-                                        AddLog(Sunny.UI.BaseConfig<FormTexts>.Current.LimitResults, Module1.SERT("矿矘矐矙", 1534752694), true);
+                                        AddLog(FormTexts.Current.LimitResults, Module1.SERT("矿矘矐矙", 1534752694), true);
                                     }
                                 }
                             }

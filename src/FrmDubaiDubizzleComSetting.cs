@@ -77,8 +77,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -197,7 +196,7 @@ namespace Obsalin
                 App.Debug(ex.Message, nameof(SetFilterPhoneInitial));
             }
 
-            FilterPhoneInitialInfo.Text = phoneInitial + "\uE402\uE40C:" + Sunny.UI.BaseConfig<FormTexts>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = phoneInitial + "\uE402\uE40C:" + FormTexts.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
