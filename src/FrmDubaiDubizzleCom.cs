@@ -1,13 +1,9 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using Obsalin.Shared;
 using Z.ExtensionMethods;
-using WebView2.DevTools.Dom;
-using Mapster;
 
 namespace Obsalin
 {

@@ -1,10 +1,7 @@
-using AngleSharp.Dom;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace Obsalin
