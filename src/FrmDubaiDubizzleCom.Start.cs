@@ -8,24 +8,24 @@ namespace Obsalin
 		private async void timerStart_Tick(object sender, EventArgs e)
 		{
 			timerStart.Enabled = false;
-			int num = 0;
+			int step = 0;
 			try
 			{
-				num = 1;
+				step = 1;
 				if (string.IsNullOrEmpty(SaveToList.Text))
 				{
 					ShowWarningDialog(FormTexts.Current.SelectListBeforeStart, false);
 				}
 				else
 				{
-					num = 2;
+					step = 2;
 					BtnProses.Enabled = false;
-					num = 3;
+					step = 3;
 					Session.Category = Category.Text;
 					Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
 					Session.IsDebug = IsDebug.Checked;
 					Session.IsLoadImage = IsLoadImages.Checked;
-					num = 4;
+					step = 4;
 					Session.LastProcess = Module1.SERT("ⶖⶱⶤ\u2DB7ⶱⶖⶦ\u2DB7ⶤⶵⶠ", 1592667589);
 					Log.ClearData();
 					AddLog(FormTexts.Current.Starting, Module1.SERT("넷널넘넑", 19313022), force: true);
@@ -59,18 +59,18 @@ namespace Obsalin
 					Session.JmlInsert = 0;
 					Session.JmlUpdate = 0;
 					Session.JmlIgnored = 0;
-					num = 5;
+					step = 5;
 					timerSaveSetting.Enabled = true;
 					timerSaveToDb.Enabled = true;
 					Session.LastUpdate = DateTime.UtcNow;
 					SaveSession(false);
-					num = 6;
+					step = 6;
 					await Browser.InitDriver("");
 				}
 			}
 			catch (Exception ex)
 			{
-				AddLog(string.Format("Error timerStart_Tick # {0}: msg: {1}", num, ex.Message), Module1.SERT("梙梮梮梳梮", 835479772), force: true);
+				AddLog(string.Format("Error timerStart_Tick # {0}: msg: {1}", step, ex.Message), Module1.SERT("梙梮梮梳梮", 835479772), force: true);
 				BtnProses.Enabled = true;
 			}
 		}

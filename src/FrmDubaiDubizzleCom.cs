@@ -102,8 +102,8 @@ namespace Obsalin
                     await Task.Delay(2000);
                     step = 2;
 
-                    var mb = await Driver.WaitForXPathAsync(div_listing);
-                    if (mb == null)
+                    var listing = await Driver.WaitForXPathAsync(div_listing);
+                    if (listing == null)
                     {
                         AddLog("IMPORT TAB TO BROWSER!", Module1.SERT("\uFB09אַﬦאָ", 799144768), true);
                         StopScrape();
@@ -111,7 +111,7 @@ namespace Obsalin
                     }
                     step = 3;
 
-                    var eles = await mb.XPathAsync(elemn_item);
+                    var eles = await listing.XPathAsync(elemn_item);
 
                     if (eles.Length == 0)
                     {
@@ -170,11 +170,11 @@ namespace Obsalin
                         var navBtn = await Driver.FindElementSafe(elemn_pages, true);
                         if (navBtn != null)
                         {
-                            var gt = await navBtn.XPathAsync(elemn_active);
-                            if (gt.Length > 0)
+                            var activeBtns = await navBtn.XPathAsync(elemn_active);
+                            if (activeBtns.Length > 0)
                             {
                                 step = 13;
-                                string idbtn = await gt[0].EvaluateFunctionAsync<string>(Module1.SERT("", 9826732), gt[0]);
+                                string idbtn = await activeBtns[0].EvaluateFunctionAsync<string>(Module1.SERT("", 9826732), activeBtns[0]);
                                 if (idbtn != null)
                                 {
                                     string[] split = idbtn.Split(Module1.SERT("\uE8CC", 279767238), StringSplitOptions.None);
@@ -190,16 +190,16 @@ namespace Obsalin
                                         if (elemn_id.IsNullOrEmpty()) elemn_id = Module1.SERT("", 1563193692) + idbtn + Module1.SERT("鎡鏛", 1321767814);
                                         else elemn_id = elemn_id.Replace(Module1.SERT("", 1256257260), idbtn);
 
-                                        var etitus = await navBtn.XPathAsync(elemn_id);
-                                        if (etitus.Length > 0)
+                                        var nextBtns = await navBtn.XPathAsync(elemn_id);
+                                        if (nextBtns.Length > 0)
                                         {
                                             step = 16;
-                                            await etitus[0].EvaluateFunctionAsync(Module1.SERT("", 954830934));
+                                            await nextBtns[0].EvaluateFunctionAsync(Module1.SERT("", 954830934));
 
                                             int delay = new RandomGenerator().RandomNumber(Session.Settings.IntervalNextPageMin, Session.Settings.IntervalNextPageMax);
                                             await Task.Delay(delay * 1000);
 
-                                            await etitus[0].EvaluateFunctionAsync(Module1.SERT("", 206221813));
+                                            await nextBtns[0].EvaluateFunctionAsync(Module1.SERT("", 206221813));
                                             Session.Page++;
                                             continue;
                                         }

@@ -8,7 +8,7 @@ namespace Obsalin
     {
         private void InitializeComponent()
         {
-            Tab1 = new UITabControl { Location = new Point(0, 0), Size = new Size(480, 360) };
+            Tabs = new UITabControl { Location = new Point(0, 0), Size = new Size(480, 360) };
             TabOptions = new TabPage();
             TabFilters = new TabPage();
             LblLogin = new UILabel { Location = new Point(12, 12), AutoSize = true };
@@ -21,17 +21,17 @@ namespace Obsalin
             LblInterval = new UILabel { Location = new Point(12, 166), AutoSize = true };
             LblIntervalList = new UILabel { Location = new Point(24, 196), AutoSize = true };
             IntervalListMin = new UITextBox { Location = new Point(150, 193), Size = new Size(50, 23) };
-            uiLabel11 = new UILabel { Text = "-", Location = new Point(206, 196), AutoSize = true };
+            LblIntervalListTo = new UILabel { Text = "-", Location = new Point(206, 196), AutoSize = true };
             IntervalListMax = new UITextBox { Location = new Point(222, 193), Size = new Size(50, 23) };
             LblSecond1 = new UILabel { Location = new Point(280, 196), AutoSize = true };
             LblIntervalNextPage = new UILabel { Location = new Point(24, 226), AutoSize = true };
             IntervalNextPageMin = new UITextBox { Location = new Point(150, 223), Size = new Size(50, 23) };
-            uiLabel7 = new UILabel { Text = "-", Location = new Point(206, 226), AutoSize = true };
+            LblIntervalNextPageTo = new UILabel { Text = "-", Location = new Point(206, 226), AutoSize = true };
             IntervalNextPageMax = new UITextBox { Location = new Point(222, 223), Size = new Size(50, 23) };
             LblSecond2 = new UILabel { Location = new Point(280, 226), AutoSize = true };
             LblIntervalDetail = new UILabel { Location = new Point(24, 256), AutoSize = true };
             IntervalDetailMin = new UITextBox { Location = new Point(150, 253), Size = new Size(50, 23) };
-            uiLabel1 = new UILabel { Text = "-", Location = new Point(206, 256), AutoSize = true };
+            LblIntervalDetailTo = new UILabel { Text = "-", Location = new Point(206, 256), AutoSize = true };
             IntervalDetailMax = new UITextBox { Location = new Point(222, 253), Size = new Size(50, 23) };
             LblSecond3 = new UILabel { Location = new Point(280, 256), AutoSize = true };
             BtnReset = new UISymbolButton { Location = new Point(24, 292), Size = new Size(140, 30) };
@@ -51,12 +51,12 @@ namespace Obsalin
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
 
-            TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password, LblOptions, IsSaveOnlyHasPhone, LblInterval, LblIntervalList, IntervalListMin, uiLabel11, IntervalListMax, LblSecond1, LblIntervalNextPage, IntervalNextPageMin, uiLabel7, IntervalNextPageMax, LblSecond2, LblIntervalDetail, IntervalDetailMin, uiLabel1, IntervalDetailMax, LblSecond3, BtnReset });
+            TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password, LblOptions, IsSaveOnlyHasPhone, LblInterval, LblIntervalList, IntervalListMin, LblIntervalListTo, IntervalListMax, LblSecond1, LblIntervalNextPage, IntervalNextPageMin, LblIntervalNextPageTo, IntervalNextPageMax, LblSecond2, LblIntervalDetail, IntervalDetailMin, LblIntervalDetailTo, IntervalDetailMax, LblSecond3, BtnReset });
             TabFilters.Controls.AddRange(new Control[] { LblFilterUrls, FilterUrls, LblPhoneFormat, PhoneFormat, LblFilterPhoneInitial, FilterPhoneInitial, FilterPhoneInitialInfo });
-            Tab1.TabPages.AddRange(new[] { TabOptions, TabFilters });
+            Tabs.TabPages.AddRange(new[] { TabOptions, TabFilters });
             ClientSize = new Size(480, 400);
             StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(Tab1);
+            Controls.Add(Tabs);
         }
     }
 }

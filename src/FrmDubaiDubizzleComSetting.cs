@@ -12,7 +12,7 @@ namespace Obsalin
         bool SdhInit;
 
         private IContainer components = null;
-        private UITabControl Tab1;
+        private UITabControl Tabs;
         private TabPage TabOptions;
         private TabPage TabFilters;
         private UITextBox FilterUrls;
@@ -20,14 +20,14 @@ namespace Obsalin
         private UILabel LblSecond1;
         private UITextBox IntervalListMin;
         private UILabel LblIntervalList;
-        private UILabel uiLabel11;
+        private UILabel LblIntervalListTo;
         private UITextBox IntervalListMax;
-        private UILabel uiLabel7;
+        private UILabel LblIntervalNextPageTo;
         private UITextBox IntervalNextPageMax;
         private UILabel LblSecond2;
         private UITextBox IntervalNextPageMin;
         private UILabel LblIntervalNextPage;
-        private UILabel uiLabel1;
+        private UILabel LblIntervalDetailTo;
         private UITextBox IntervalDetailMax;
         private UILabel LblSecond3;
         private UITextBox IntervalDetailMin;
